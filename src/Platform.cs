@@ -108,7 +108,7 @@ public class Cluster {
     public void Generate3(int pdif)
     {
         // The drawn value picks which slot is cleared after all four slots have been filled.
-        int color = Random.Range(0, 3); //determines which piece will be null
+        int color = Random.Range(0, 4); //determines which piece will be null
         this.piece[0][0].color = this.getPiece(pdif, true);
         this.piece[1][0].color = this.getPiece(pdif, true);
         this.piece[0][1].color = this.getPiece(pdif, true);
