@@ -52,7 +52,7 @@ string Audio(AudioSource source) {
 }
 
 block.DropIn(cellX, cellY);
-for (int frame = 1; frame == 1 || blockObject.transform.position.y != .625f; frame++) {
+for (int frame = 1; blockObject.transform.position.y != .625f; frame++) {
     Frames(1);
     Console.WriteLine($"block frame {frame}: {blockObject.transform.position}");
 }

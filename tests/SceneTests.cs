@@ -22,7 +22,6 @@ public class SceneTests {
         cam.hurt = cameraObject.AddComponent<AudioSource>();
         cam.clear = cameraObject.AddComponent<AudioSource>();
         cam.burst = cameraObject.AddComponent<AudioSource>();
-        cam.timerlimit = 100;
         cameraObject.SendMessage("Start");
         return cam;
     }
@@ -149,12 +148,14 @@ public class SceneTests {
     [Fact]
     public void VolumesSetMusicAndEffectsApart() {
         CamDriftScript cam = Camera(new GameObject());
+        AudioSource[] music = { cam.open12, cam.mainloop, cam.tutorial };
+        AudioSource[] effects = { cam.place, cam.hurt, cam.clear, cam.burst };
         cam.SetBGMVolume(.3f);
-        Assert.All(new[] { cam.open12, cam.mainloop, cam.tutorial }, source => Assert.Equal(.3f, source.volume));
-        Assert.All(new[] { cam.place, cam.hurt, cam.clear, cam.burst }, source => Assert.Equal(1f, source.volume));
+        Assert.All(music, source => Assert.Equal(.3f, source.volume));
+        Assert.All(effects, source => Assert.Equal(1f, source.volume));
         cam.SetSFXVolume(.6f);
-        Assert.All(new[] { cam.place, cam.hurt, cam.clear, cam.burst }, source => Assert.Equal(.6f, source.volume));
-        Assert.All(new[] { cam.open12, cam.mainloop, cam.tutorial }, source => Assert.Equal(.3f, source.volume));
+        Assert.All(effects, source => Assert.Equal(.6f, source.volume));
+        Assert.All(music, source => Assert.Equal(.3f, source.volume));
     }
 
     [Fact]
