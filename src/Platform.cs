@@ -108,24 +108,24 @@ public class Cluster {
     public void Generate3(int pdif)
     {
         // The drawn value picks which slot is cleared after all four slots have been filled.
-        int color = Random.Range(0, 4); //determines which piece will be null
+        int emptySlot = Random.Range(0, 4); //determines which piece will be null
         this.piece[0][0].color = this.getPiece(pdif, true);
         this.piece[1][0].color = this.getPiece(pdif, true);
         this.piece[0][1].color = this.getPiece(pdif, true);
         this.piece[1][1].color = this.getPiece(pdif, true);
-        if (color == 0)
+        if (emptySlot == 0)
         {
             this.piece[0][0].color = 0;
         }
-        else if (color == 1)
+        else if (emptySlot == 1)
         {
             this.piece[1][0].color = 0;
         }
-        else if (color == 2)
+        else if (emptySlot == 2)
         {
             this.piece[0][1].color = 0;
         } 
-        else if (color == 3)
+        else if (emptySlot == 3)
         {
             this.piece[1][1].color = 0;
         }
